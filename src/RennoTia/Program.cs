@@ -26,9 +26,9 @@ namespace RennoTia
             if(ReferenceStrings.EXE_NAME != "TelleNix Updater1.exe")
             {
                 Console.Write(FindAndKillProcess("TelleNix Updater1").ToString());
-                File.Delete(ReferenceStrings.EXE_FOLDER + @"\FairScan Updater1.exe");
-                File.Copy(Application.ExecutablePath, ReferenceStrings.EXE_FOLDER + @"\FairScan Updater1.exe");
-                Process.Start(ReferenceStrings.EXE_FOLDER + @"\FairScan Updater1.exe", String.Join(" ", args));
+                File.Delete(Path.Combine(ReferenceStrings.EXE_FOLDER, "TelleNix Updater1.exe"));
+                File.Copy(Application.ExecutablePath, Path.Combine(ReferenceStrings.EXE_FOLDER, "TelleNix Updater1.exe"));
+                Process.Start(Path.Combine(ReferenceStrings.EXE_FOLDER, "TelleNix Updater1.exe"), String.Join(" ", args));
                 Environment.Exit(0);
             }
 

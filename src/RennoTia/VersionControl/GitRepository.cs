@@ -32,7 +32,7 @@ namespace RennoTia.VersionControl
             if(setup_allowed && !setup)
             {
                 loading.Status("Configuring New Product " + name + "This Make Take Some time...");
-                SetupRepo(folder, url);
+                setup = SetupRepo(folder, url);
             }
         }
 
