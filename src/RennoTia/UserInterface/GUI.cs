@@ -40,7 +40,6 @@ namespace RennoTia.UserInterface
             productList.Dock = DockStyle.Fill;
             productList.View = View.Details;
             productList.CheckBoxes = true;
-            productList.FullRowSelect = true;
             productList.Columns.Add("Product", 200);
             productList.Columns.Add("Installed Version", 200);
             productList.Columns.Add("Available Version", 200);
