@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using RennoTia.UserInterface;
 using Xunit;
 
@@ -24,6 +27,10 @@ namespace RennoTia.Tests
         {
             using (TestInstall install = new TestInstall())
             {
+                //whatever branch the user's git names new repositories with
+                Environment.SetEnvironmentVariable("GIT_CONFIG_COUNT", "1");
+                Environment.SetEnvironmentVariable("GIT_CONFIG_KEY_0", "init.defaultBranch");
+                Environment.SetEnvironmentVariable("GIT_CONFIG_VALUE_0", "main");
                 install.AddProduct("Scan");
                 Loading loading = new Loading();
 
@@ -36,12 +43,34 @@ namespace RennoTia.Tests
         }
 
         [Fact]
-        public void ClearsBrokenRepositoryAndLeavesOutMissingProduct()
+        public void ConfiguresProductWhoseRemoteHasManyBranches()
+        {
+            using (TestInstall install = new TestInstall())
+            {
+                install.AddProduct("Scan");
+                //git fetch names each new branch on its error stream, more than a pipe holds
+                string remote = Path.Combine(install.Root, "Scan.git");
+                string commit = File.ReadAllText(Path.Combine(remote, "refs", "heads", "master")).Trim();
+                File.WriteAllLines(Path.Combine(remote, "packed-refs"),
+                    Enumerable.Range(0, 2000).Select(i => commit + " refs/heads/branch" + i));
+
+                Task<Controler> start = Task.Run(() => new Controler(new Loading()));
+
+                Assert.True(start.Wait(TimeSpan.FromMinutes(1)));
+                Assert.Equal(new[] { "Scan 1.0" }, start.Result.GetInstalledVersions());
+            }
+        }
+
+        [Fact]
+        public void ClearsBrokenRepositoryAndLeavesOutMissingOrUnconfigurableProducts()
         {
             using (TestInstall install = new TestInstall())
             {
                 install.AddProduct("Scan");
                 install.AddProduct("Viewer", installed: false);
+                //installed, but its remote does not exist
+                Directory.CreateDirectory(Path.Combine(install.Folder, "Gone"));
+                File.AppendAllText(Path.Combine(install.Folder, "products.txt"), "Gone|Gone|" + Path.Combine(install.Root, "Gone.git"));
                 Directory.CreateDirectory(Path.Combine(install.Folder, "Scan", ".git"));
                 File.WriteAllText(Path.Combine(install.Folder, "Scan", ".git", "HEAD"), "broken");
 

@@ -77,6 +77,7 @@ namespace RennoTia.Tests
 
         public void Dispose()
         {
+            Environment.SetEnvironmentVariable("GIT_CONFIG_COUNT", null);
             Directory.Delete(Root, true);
         }
     }

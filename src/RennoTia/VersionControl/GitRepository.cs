@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Diagnostics;
+using System.Threading.Tasks;
 
 
 namespace RennoTia.VersionControl
@@ -53,14 +54,14 @@ namespace RennoTia.VersionControl
             string old_cwd = Directory.GetCurrentDirectory();
 
             Directory.SetCurrentDirectory(folder);
-            git_cmd("init");
+            git_cmd("-c init.defaultBranch=master init");
             git_cmd("remote add origin \"" + url + "\"");
             git_cmd("fetch");
             git_cmd("branch master origin/master");
             git_cmd("reset --hard HEAD");
 
             Directory.SetCurrentDirectory(old_cwd);
-            return true;
+            return (GetCurrentVersion() != "");
         }
 
         /// <summary>
@@ -82,8 +83,9 @@ namespace RennoTia.VersionControl
             procStartInfo.EnvironmentVariables[@"HOME"] = ReferenceStrings.HOME;
 
             Process proc = Process.Start(procStartInfo);
+            Task<string> stderr = proc.StandardError.ReadToEndAsync();
             results[0] = proc.StandardOutput.ReadToEnd();
-            results[1] = proc.StandardError.ReadToEnd();
+            results[1] = stderr.Result;
             proc.WaitForExit();
 
             return results;
