@@ -43,7 +43,7 @@ namespace RennoTia.Tests
         }
 
         [Fact]
-        public void ConfiguresProductWhoseRemoteHasManyBranches()
+        public async Task ConfiguresProductWhoseRemoteHasManyBranches()
         {
             using (TestInstall install = new TestInstall())
             {
@@ -56,8 +56,8 @@ namespace RennoTia.Tests
 
                 Task<Controler> start = Task.Run(() => new Controler(new Loading()));
 
-                Assert.True(start.Wait(TimeSpan.FromMinutes(1)));
-                Assert.Equal(new[] { "Scan 1.0" }, start.Result.GetInstalledVersions());
+                Assert.Same(start, await Task.WhenAny(start, Task.Delay(TimeSpan.FromMinutes(1))));
+                Assert.Equal(new[] { "Scan 1.0" }, (await start).GetInstalledVersions());
             }
         }
 
